@@ -48,7 +48,7 @@ public class Window_Store : WindowBase
         // The offer lasts 8 hours from install time, counted in seconds since 1970. Installing 2
         // hours ago leaves 21600 s. The result is shifted by the time since startup so Update can
         // subtract realtimeSinceStartup.
-        m_TimeLeft = 8 * 3600 - (int)((long)(DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds - GameDataManager.InstallTime);
+        m_TimeLeft = Time.realtimeSinceStartup + 8 * 3600 - (int)((long)(DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds - GameDataManager.InstallTime);
         if (GameDataManager.BuyFirstProduct)
         {
             m_ProductFirst.SetActive(false);

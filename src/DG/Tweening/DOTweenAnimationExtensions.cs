@@ -2,6 +2,7 @@
 /// 通用扩展工具
 /// </summary>
 using UnityEngine;
+using UnityEngine.UI;
 namespace DG.Tweening
 {
     public static class DOTweenAnimationExtensions
@@ -9,6 +10,11 @@ namespace DG.Tweening
         public  static bool IsSameOrSubclassOf<T>(this Component t)
         {
             return t is T;
+        }
+
+        public static void SetText(this Text t, TextID ID)
+        {
+            t.text = LanguageManager.Instance.GetText(((int)ID).ToString());
         }
     }
 
