@@ -47,6 +47,8 @@ public class LevelTests : GameTest
         Confirm.Btn_Yes();
         Assert.Equal("金币不足！", FloatingText);
         Assert.Equal(0, Skipped);
+        Frames(121);
+        Assert.False(UIRoot.Instance.m_FloatingText.gameObject.activeSelf);
         GameDataManager.Gold = 15;
         Overlay.Btn_Skip();
         Confirm.Btn_Yes();

@@ -146,75 +146,33 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetAutoKill<T>(this T Target, bool AutoKill) where T : Tween
+        static T Set<T>(T Target, Action<Tween> Change) where T : Tween
         {
-            Target.m_AutoKill = AutoKill;
+            Change(Target);
             return Target;
         }
 
-        public static T SetEase<T>(this T Target, Ease EaseType) where T : Tween
-        {
-            Target.m_Ease = EaseType;
-            return Target;
-        }
-
-        public static T OnComplete<T>(this T Target, TweenCallback Action) where T : Tween
-        {
-            Target.m_OnComplete = Action;
-            return Target;
-        }
-
-        public static T OnRewind<T>(this T Target, TweenCallback Action) where T : Tween
-        {
-            Target.m_OnRewind = Action;
-            return Target;
-        }
-
-        public static T Pause<T>(this T Target) where T : Tween
-        {
-            Target.m_Playing = false;
-            return Target;
-        }
+        public static T SetAutoKill<T>(this T Target, bool AutoKill) where T : Tween => Set(Target, Tween => Tween.m_AutoKill = AutoKill);
+        public static T SetEase<T>(this T Target, Ease EaseType) where T : Tween => Set(Target, Tween => Tween.m_Ease = EaseType);
+        public static T OnComplete<T>(this T Target, TweenCallback Action) where T : Tween => Set(Target, Tween => Tween.m_OnComplete = Action);
+        public static T OnRewind<T>(this T Target, TweenCallback Action) where T : Tween => Set(Target, Tween => Tween.m_OnRewind = Action);
+        public static T Pause<T>(this T Target) where T : Tween => Set(Target, Tween => Tween.m_Playing = false);
     }
 
     public static class ShortcutExtensions
     {
-        static Tweener To(float Duration, Func<Action<float>> Capture) => DOTween.Add(new Tweener(Duration, Capture));
-
-        public static Tweener DORotate(this Transform Target, Vector3 EndValue, float Duration, RotateMode Mode)
+        static Tweener To<TValue>(Func<TValue> Getter, Action<TValue> Setter, Func<TValue, float, TValue> Lerp, float Duration)
         {
-            return To(Duration, () =>
+            return DOTween.Add(new Tweener(Duration, () =>
             {
-                Vector3 _Start = Target.eulerAngles;
-                return T => Target.eulerAngles = Vector3.LerpUnclamped(_Start, EndValue, T);
-            });
+                TValue _Start = Getter();
+                return T => Setter(Lerp(_Start, T));
+            }));
         }
 
-        public static Tweener DOScale(this Transform Target, Vector3 EndValue, float Duration)
-        {
-            return To(Duration, () =>
-            {
-                Vector3 _Start = Target.localScale;
-                return T => Target.localScale = Vector3.LerpUnclamped(_Start, EndValue, T);
-            });
-        }
-
-        public static Tweener DOFade(this Graphic Target, float EndValue, float Duration)
-        {
-            return To(Duration, () =>
-            {
-                float _Start = Target.color.a;
-                return T => Target.color.a = _Start + (EndValue - _Start) * T;
-            });
-        }
-
-        public static Tweener DOAnchorPosX(this RectTransform Target, float EndValue, float Duration)
-        {
-            return To(Duration, () =>
-            {
-                float _Start = Target.anchoredPosition.x;
-                return T => Target.anchoredPosition.x = _Start + (EndValue - _Start) * T;
-            });
-        }
+        public static Tweener DORotate(this Transform Target, Vector3 EndValue, float Duration, RotateMode Mode) => To(() => Target.eulerAngles, V => Target.eulerAngles = V, (S, T) => Vector3.LerpUnclamped(S, EndValue, T), Duration);
+        public static Tweener DOScale(this Transform Target, Vector3 EndValue, float Duration) => To(() => Target.localScale, V => Target.localScale = V, (S, T) => Vector3.LerpUnclamped(S, EndValue, T), Duration);
+        public static Tweener DOFade(this Graphic Target, float EndValue, float Duration) => To(() => Target.color.a, V => Target.color.a = V, (S, T) => S + (EndValue - S) * T, Duration);
+        public static Tweener DOAnchorPosX(this RectTransform Target, float EndValue, float Duration) => To(() => Target.anchoredPosition.x, V => Target.anchoredPosition.x = V, (S, T) => S + (EndValue - S) * T, Duration);
     }
 }
