@@ -283,6 +283,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60;
+        // The time of the frames played so far.
         public static float realtimeSinceStartup { get; internal set; }
     }
 
