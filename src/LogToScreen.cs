@@ -19,6 +19,9 @@ public class LogToScreen : MonoBehaviour
     void Update()
     {
         m_LogText.gameObject.SetActive(m_DrawWindow);
-        m_LogText.text = string.Join("\n", m_Logs);
+        if (m_DrawWindow)
+        {
+            m_LogText.text = string.Join("\n", m_Logs);
+        }
     }
 }
