@@ -31,7 +31,7 @@ public class AndroidManager : MonoBehaviour
     void Update()
     {
         //手机返回键的监听
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             AndroidUtility.Quit();
         }

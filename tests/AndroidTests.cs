@@ -24,10 +24,14 @@ public class AndroidTests : GameTest
         GameObject.Find("AndroidCallBackGo").SendMessage("ExitGame", "");
         Assert.True(Player.Quitted);
         Player.Quitted = false;
-        Player.Press(KeyCode.Escape);
+        Player.Press(KeyCode.Escape, 3);
         Frames(1);
         Assert.Equal("onExit", SdkLastCall());
         Assert.True(Player.Quitted);
+        // A held key quits once.
+        Player.Quitted = false;
+        Frames(2);
+        Assert.False(Player.Quitted);
     }
 
     [Fact]

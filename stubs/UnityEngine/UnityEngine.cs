@@ -290,11 +290,12 @@ namespace UnityEngine
     public static class Input
     {
         internal static bool s_MouseDown;
-        internal static KeyCode? s_Key;
+        internal static KeyCode? s_Key, s_LastKey;
         public static Vector3 mousePosition { get; internal set; }
 
         public static bool GetMouseButtonDown(int Button) => Button == 0 && s_MouseDown;
-        public static bool GetKey(KeyCode Key) => s_Key == Key;
+        // True on the first frame that the key is held.
+        public static bool GetKeyDown(KeyCode Key) => s_Key == Key && s_LastKey != Key;
     }
 
     // A 2:1 phone held sideways.
@@ -353,8 +354,15 @@ namespace UnityEngine
         internal static int FrameCount;
         static Vector3? s_Click;
         static KeyCode? s_Key;
+        static int s_KeyFrames;
         public static void Click(Vector3 Position) => s_Click = Position;
-        public static void Press(KeyCode Key) => s_Key = Key;
+
+        // Holds the key down for that many frames.
+        public static void Press(KeyCode Key, int Frames = 1)
+        {
+            s_Key = Key;
+            s_KeyFrames = Frames;
+        }
 
         public static void Pause(bool Paused)
         {
@@ -367,9 +375,9 @@ namespace UnityEngine
         {
             Input.s_MouseDown = s_Click.HasValue;
             Input.mousePosition = s_Click ?? Input.mousePosition;
-            Input.s_Key = s_Key;
+            Input.s_LastKey = Input.s_Key;
+            Input.s_Key = s_KeyFrames-- > 0 ? s_Key : null;
             s_Click = null;
-            s_Key = null;
             foreach (MonoBehaviour _Behaviour in Object.FindObjectsOfType<MonoBehaviour>())
             {
                 if (!_Behaviour.isActiveAndEnabled)
