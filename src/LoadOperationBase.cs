@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 public abstract class LoadOperationBase : IEnumerator
 {
-    public abstract bool IsDown();
+    public abstract bool IsDone();
     public abstract float GetPrograss();
 
     public object Current
@@ -13,7 +13,7 @@ public abstract class LoadOperationBase : IEnumerator
 
     public virtual bool MoveNext()
     {
-        return !IsDown();
+        return !IsDone();
     }
 
     public virtual void Reset()
@@ -47,7 +47,7 @@ public partial class LoadAssetOperation : LoadAssetOperationBase
         return m_Request.progress;
     }
 
-    public override bool IsDown()
+    public override bool IsDone()
     {
         if (m_Request.isDone)
         {
@@ -78,7 +78,7 @@ public class LoadLevelOperation : LoadOperationBase
         return m_Request.progress;
     }
 
-    public override bool IsDown()
+    public override bool IsDone()
     {
         if (m_Request.isDone)
         {
