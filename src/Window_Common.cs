@@ -65,9 +65,8 @@ public class Window_Common : WindowBase
     }
     public void RefreshName(MissionBase Mission)
     {
-        // The cast value is past the defined MissionName members, so ToString gives the number as
-        // a string. For example, Mission2 (1) gives the text ID "122".
-        m_MissionNameID = ((MissionName)((int)Mission.m_MissionName + 121)).ToString();
+        // For example, Mission2 (1) gives the text ID "122".
+        m_MissionNameID = ((int)Mission.m_MissionName + (int)TextID.Mission1).ToString();
         m_MissionNameText.text = LanguageManager.Instance.GetText(m_MissionNameID);
     }
     public void RefreshLanguageText()

@@ -40,8 +40,8 @@ public class Window_Start : WindowBase
         {
             return;
         }
-        // The text ID is the level index plus 121. Index 1 reads text "122".
-        m_MissionName.text = LanguageManager.Instance.GetText(((int)m_SelectIndex+121).ToString());
+        // The text ID is the level index plus the first level's name ID. Index 1 reads text "122".
+        m_MissionName.text = LanguageManager.Instance.GetText((m_SelectIndex + (int)TextID.Mission1).ToString());
         m_NowLanguage = GameDataManager.Language;
     }
     public void DeleteSave()
@@ -56,7 +56,7 @@ public class Window_Start : WindowBase
     {
         m_SelectIndex = index;
         m_MissionImage.sprite = m_MissionSprites[m_SelectIndex];
-        m_MissionName.text = LanguageManager.Instance.GetText(((int)m_SelectIndex + 121).ToString());
+        m_MissionName.text = LanguageManager.Instance.GetText((m_SelectIndex + (int)TextID.Mission1).ToString());
         // A level is playable only when its "Mission<index>" setting is set. Otherwise the lock
         // icon shows.
         if (GameDataManager.GetSetttingData("Mission"+index))
