@@ -25,8 +25,7 @@ public class Window_Start : WindowBase
             m_SelectIndex = GameDataManager.LastMission;
         }
         m_MissionImage.sprite = m_MissionSprites[m_SelectIndex];
-        Vector3 _Scale = UIRoot.Instance.m_FullScreenScale;
-        m_BgTrans.localScale = m_MaskTrans.localScale = _Scale;
+        m_BgTrans.localScale = m_MaskTrans.localScale = UIRoot.Instance.m_FullScreenScale;
         SoundManager.Instance.PlayBGM(SoundName.bgm);
     }
     public override void Open()
