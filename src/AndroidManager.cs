@@ -54,11 +54,11 @@ public class AndroidManager : MonoBehaviour
         UTF8Encoding encoding = new UTF8Encoding();
         byte[] bytes = encoding.GetBytes(str);
         MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
-        byte[] inputBytes = provider.ComputeHash(bytes);
+        byte[] hashBytes = provider.ComputeHash(bytes);
         string rsString = string.Empty;
-        for (int i = 0; i < inputBytes.Length; i++)
+        for (int i = 0; i < hashBytes.Length; i++)
         {
-            rsString = rsString + Convert.ToString(inputBytes[i], 0x10).PadLeft(2, '0');
+            rsString = rsString + Convert.ToString(hashBytes[i], 0x10).PadLeft(2, '0');
         }
         return rsString.PadLeft(32, '0');
     }
