@@ -26,8 +26,6 @@ public class AndroidCallBack : MonoBehaviour
     //支付系统回调
     public void PayResult(string PayResult)
     {
-        string cpInfo = string.Empty;
-
         YJResult yjResult = JsonUtility.FromJson<YJResult>(PayResult);
         if(yjResult.result == 0){
             PayResult = "success";
@@ -37,7 +35,6 @@ public class AndroidCallBack : MonoBehaviour
            PayResult = "cancel";  
         }
 
-        cpInfo = yjResult.customParams; //这个才是你穿过去的商品ID
         Window_Store windowStore = WindowManager.Instance.GetWindow<Window_Store>(WindowName.Window_Store);
         //成功了
         if (PayResult.Equals("success"))
